@@ -99,6 +99,9 @@ public class AndroidSDK : MonoBehaviour {
 		// GetParam runs only after a successful fetch. On an error, the built-in defaults above
 		// stay in effect.
 		GetParam ();
+		if (AddParamCallBack != null) {
+			AddParamCallBack ();
+		}
 	}
 
 	void OnRateSuccess(){
@@ -129,6 +132,9 @@ public class AndroidSDK : MonoBehaviour {
 	}
 
 	void ZyAd_KAdSkippedEvent (ZYAGAdPlatformConfig config){
+		if(config.zoneType == ZYAdAggregate.ZYAGAdZoneType.Video){
+			OnVideoAdCallBack ("0");
+		}
 	}
 
 	void ZyAd_KAdRequestEvent (ZYAGAdPlatformConfig config)
@@ -138,6 +144,9 @@ public class AndroidSDK : MonoBehaviour {
 	void ZyAd_KAdCompleteEvent (ZYAGAdPlatformConfig config)
 	{
 		Debug.Log ("展示完成");
+		if(config.zoneType == ZYAdAggregate.ZYAGAdZoneType.Video){
+			OnVideoAdCallBack ("1");
+		}
 	}
 
 	/// <summary>
@@ -231,7 +240,7 @@ public class AndroidSDK : MonoBehaviour {
 	void OnApplicationPause(bool pause) {
 		if (pause) {
 			//进入后台,保存当前时间点到临时的变量
-			RunTime += ((DateTime.Now - start).Minutes);
+			RunTime += (int)(DateTime.Now - start).TotalMinutes;
 			SetTiming (timing);
 		} else {
 			//回到游戏，读取计时状态并获取当前时间点
@@ -243,7 +252,7 @@ public class AndroidSDK : MonoBehaviour {
 
 	void OnApplicationQuit() {
 		//退出游戏，存下当前时间点
-		RunTime += ((DateTime.Now - start).Minutes);
+		RunTime += (int)(DateTime.Now - start).TotalMinutes;
 		SetTiming (timing);
 	}
 
@@ -489,9 +498,9 @@ public class AndroidSDK : MonoBehaviour {
 	/// <param name="time">指定输出类型，结果</param>
 	/// <returns></returns>
 	private int TDOA(System.DateTime starttime, System.DateTime endtime, AndroidSDK._time time){
-		// This returns one component of the absolute difference, not the total. For example, a 1
-		// hour 30 minute gap gives 30 for minutes and 1 for hours. Argument order does not matter
-		// because Duration drops the sign.
+		// The whole absolute difference in the unit asked, truncated. For example, a 1 hour 30
+		// minute gap gives 90 for minutes and 1 for hours. Argument order does not matter because
+		// Duration drops the sign.
 		DateTime starTime = starttime;
 		DateTime endTime = endtime;
 		TimeSpan span1 = new TimeSpan (starTime.Ticks);
@@ -499,13 +508,13 @@ public class AndroidSDK : MonoBehaviour {
 		TimeSpan span3 = span1.Subtract (span2).Duration();
 		switch(time){
 		case AndroidSDK._time.days:
-			return span3.Days;
+			return (int)span3.TotalDays;
 		case AndroidSDK._time.housrs:
-			return span3.Hours;
+			return (int)span3.TotalHours;
 		case AndroidSDK._time.minutes:
-			return span3.Minutes;
+			return (int)span3.TotalMinutes;
 		case AndroidSDK._time.seconds:
-			return span3.Seconds;
+			return (int)span3.TotalSeconds;
 		default:
 			return -1;
 		}
@@ -514,8 +523,6 @@ public class AndroidSDK : MonoBehaviour {
 	private int rateCountOnDay = 0;
 	private bool CommentWhether() {
 		if (!IsRated) {
-			// Because TDOA gives only the minutes component, this value runs 0 to 59 and restarts
-			// each hour after the first launch.
 			int time = TDOA (Convert.ToDateTime (FirstStartTime), System.DateTime.Now, _time.minutes);
 			int intTIME_INTERVAL;
 			// Unparsable remote values fall back to 30 minutes and 3 prompts.

@@ -66,10 +66,10 @@ public class GameSave {
     /// <summary>
     /// 当前玩家脸
     /// </summary>
-    private int currentPlayerFaceId;
+    private int currentPlayerFaceId = PlayerPrefs.GetInt("CurrentPlayerFaceId", 1);
     /// <summary>
     /// Reads go straight to PlayerPrefs with default 1. The change check compares against the
-    /// cached field, which starts at 0 each session.
+    /// cached field, loaded from the same stored value.
     /// </summary>
     public int CurrentPlayerFaceId {
         get {
@@ -89,10 +89,10 @@ public class GameSave {
     /// <summary>
     /// 当前玩家颜色 和脸搭配在一个Fase文件中
     /// </summary>
-    private int currentPlayerChangeColor;
+    private int currentPlayerChangeColor = PlayerPrefs.GetInt("CurrentPlayerChangeColor", 0);
     /// <summary>
-    /// Reads go to PlayerPrefs with default 0. The change check uses the cached field, which starts
-    /// at 0 each session.
+    /// Reads go to PlayerPrefs with default 0. The change check uses the cached field, loaded from
+    /// the same stored value.
     /// </summary>
     public int CurrentPlayerChangeColor {
         get {
@@ -127,9 +127,9 @@ public class GameSave {
         }
     }
     /// <summary>
-    /// Not loaded from PlayerPrefs, so it starts at the DateTime default each session.
+    /// Loaded from PlayerPrefs; the DateTime default when nothing has been saved yet.
     /// </summary>
-    private System.DateTime lastSignTime;
+    private System.DateTime lastSignTime = Convert.ToDateTime(PlayerPrefs.GetString("LastSignTime", null));
     private int todayDisplayAdsCount = PlayerPrefs.GetInt("TodayDisplayAdsCount", 0);
     /// <summary>
     /// 今天展示广告的次数
@@ -161,7 +161,7 @@ public class GameSave {
                 //重置
                 TodayDisplayAdsCount = 0;
 
-                PlayerPrefs.SetString("LastSignTime", lastSignTime.ToString());
+                PlayerPrefs.SetString("LastSignTime", value.ToString());
                 PlayerPrefs.Save();
 
                 lastSignTime = value;
@@ -169,7 +169,7 @@ public class GameSave {
         }
     }
 
-    private System.DateTime lastDisplayAdsTime;
+    private System.DateTime lastDisplayAdsTime = Convert.ToDateTime(PlayerPrefs.GetString("LastDisplayAdsTime", null));
     /// <summary>
     /// 最近展示广告的时间
     /// </summary>
@@ -180,7 +180,7 @@ public class GameSave {
             // Accepted only when more than 10 seconds after the held time. Earlier or closer
             // values are dropped.
             if ((value - lastDisplayAdsTime).TotalSeconds > 10) {
-                PlayerPrefs.SetString("LastDisplayAdsTime", lastDisplayAdsTime.ToString());
+                PlayerPrefs.SetString("LastDisplayAdsTime", value.ToString());
                 PlayerPrefs.Save();
 
                 lastDisplayAdsTime = value;
