@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -117,14 +118,15 @@ public class AndroidSDKTests {
     }
 
     [Fact]
-    public void EscapeQuits() {
+    public void EscapeQuitsAndAddsThePlayTime() {
         Scene.New();
-        Scene.Sdk();
+        var sdk = Scene.Sdk();
         Scene.Frames(1);
+        typeof(AndroidSDK).GetField("start", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(sdk, DateTime.Now.AddMinutes(-70));
         Input.SetKey(KeyCode.Escape, true);
         Scene.Frames(1);
         Assert.False(Engine.Running);
-        Assert.True(PlayerPrefs.HasKey("RunTime"));
+        Assert.Equal(70, PlayerPrefs.GetInt("RunTime"));
     }
 
     [Fact]
