@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine API: Transform, Rigidbody, Camera, Collision and Texture2D.
+// Stand-in for Unity's engine API: Transform, Rigidbody, Camera, Collision, Texture2D and the UI Text and Button.
 // No physics solver and no renderer: a Rigidbody moves its transform, a camera only has its place.
 using System.Linq;
 
