@@ -56,8 +56,8 @@ public abstract class ADirectionController : MonoBehaviour, IController {
         if (turnOrder_WorldDirection.sqrMagnitude > 0) {
             var dir = executor.InverseTransformDirection(turnOrder_WorldDirection);
             var xySharp = new Vector3(dir.x, dir.y, 0);
-            float angle = Vector3.Angle(Vector3.forward, xySharp);
-            return Mathf.Sign(dir.z) * angle / 90;
+            float angle = Vector3.Angle(Vector3.up, xySharp);
+            return Mathf.Sign(dir.x) * angle / 90;
         }
         return 0;
     }

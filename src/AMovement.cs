@@ -131,26 +131,26 @@ public abstract class AMovement : MonoBehaviour {
     /// </summary>
     protected Vector3 VelocityRate {
         // Keeps the sign of the velocity. For example, v.z = 10 with zUp 20 gives 0.5, and v.z =
-        // -5 with zDown 10 gives -0.5. An axis with a 0 limit and nonzero velocity divides by zero
-        // and yields ±Infinity.
+        // -5 with zDown 10 gives -0.5. An axis with a 0 limit gives 0, so Decelerate takes away
+        // its whole velocity.
         get {
             float xRate = 0;
             float yRate = 0;
             float zRate = 0;
             Vector3 v = LocalVelocity;
-            if (v.x > 0) {
+            if (v.x > 0 && maxVelocity.xUp != 0) {
                 xRate = v.x / maxVelocity.xUp;
-            } else if (v.x < 0) {
+            } else if (v.x < 0 && maxVelocity.xDown != 0) {
                 xRate = v.x / maxVelocity.xDown;
             }
-            if (v.y > 0) {
+            if (v.y > 0 && maxVelocity.yUp != 0) {
                 yRate = v.y / maxVelocity.yUp;
-            } else if (v.y < 0) {
+            } else if (v.y < 0 && maxVelocity.yDown != 0) {
                 yRate = v.y / maxVelocity.yDown;
             }
-            if (v.z > 0) {
+            if (v.z > 0 && maxVelocity.zUp != 0) {
                 zRate = v.z / maxVelocity.zUp;
-            } else if (v.z < 0) {
+            } else if (v.z < 0 && maxVelocity.zDown != 0) {
                 zRate = v.z / maxVelocity.zDown;
             }
             return new Vector3(xRate, yRate, zRate);

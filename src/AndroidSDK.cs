@@ -608,8 +608,7 @@ public class AndroidSDK : MonoBehaviour {
 				GameDefine.DifficultMode_Weight=float.Parse(zyTools.GetParamOf ("DifficultMode_Weight"));   
 			}
             // LEVELTABLE is cleared only when a new count arrives. Without a count, the loop below
-            // adds onto the existing entries, and Add throws on a key already present, which ends
-            // the method.
+            // replaces the existing entries that have a new value.
             if (zyTools.GetParamOf("Level_Table_Count") != string.Empty) {
 				GameDefine.Level_Table_Count=int.Parse(zyTools.GetParamOf ("Level_Table_Count"));
 				//清空原来的参数
@@ -621,7 +620,7 @@ public class AndroidSDK : MonoBehaviour {
 					// throws here.
 					string[] dataArr= zyTools.GetParamOf ("Level_Table_" + i).Split(',');
 					GameDefine.ALevelSize data = new GameDefine.ALevelSize (int.Parse(dataArr[0]), float.Parse(dataArr[1]), float.Parse(dataArr[2]));
-					GameDefine.LEVELTABLE.Add (i, data);
+					GameDefine.LEVELTABLE[i] = data;
 				}
 			}
 		}catch(Exception) {

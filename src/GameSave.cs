@@ -204,7 +204,7 @@ public class GameSave {
         }
     }
 
-    private int killCount;
+    private int killCount = PlayerPrefs.GetInt("KillCount", 0);
     /// <summary>
     /// 全服 排名统计 接入游戏中心
     /// </summary>
@@ -228,7 +228,7 @@ public class GameSave {
         }
     }
 
-    private int roundGameCount;
+    private int roundGameCount = PlayerPrefs.GetInt("RoundGameCount", 0);
     public int RoundGameCount {
         get {
             roundGameCount = PlayerPrefs.GetInt("RoundGameCount", 0);
@@ -244,7 +244,7 @@ public class GameSave {
         }
     }
 
-    private int winCount;
+    private int winCount = PlayerPrefs.GetInt("WinCount", 0);
     public int WinCount {
         get {
             winCount = PlayerPrefs.GetInt("WinCount", 0);

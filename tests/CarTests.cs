@@ -63,6 +63,10 @@ public class CarTests {
         movement.Rigidbody.velocity = new Vector3(0, 0, 10);
         Assert.Equal(5, movement.GetAllLocalVelocityChange().z, 3);
 
+        // Sideways, where the limit is 0, braking takes away the whole speed.
+        movement.Rigidbody.velocity = new Vector3(3, 0, 10);
+        Assert.Equal(-3, movement.GetAllLocalVelocityChange().x, 3);
+
         // Past the limit, braking alone: -1 * (0.5 + 0.5 * 1.25²).
         movement.Rigidbody.velocity = new Vector3(0, 0, 25);
         Assert.Equal(-1.28125f, movement.GetAllLocalVelocityChange().z, 3);

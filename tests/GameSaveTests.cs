@@ -31,8 +31,13 @@ public class GameSaveTests {
         save.CurrentIntegral = -5;
 
         Scene.Restart();
-        Assert.Equal(0, GameSave.Instance.CurrentPlayerChangeColor);
-        Assert.Equal(0, GameSave.Instance.CurrentIntegral);
+        save = GameSave.Instance;
+        save.WinCount = 0;
+        Assert.Equal(0, save.CurrentPlayerChangeColor);
+        Assert.Equal(0, save.CurrentIntegral);
+
+        Scene.Restart();
+        Assert.Equal(0, GameSave.Instance.WinCount);
     }
 
     [Fact]
