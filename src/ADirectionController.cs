@@ -45,9 +45,9 @@ public abstract class ADirectionController : MonoBehaviour, IController {
             var dir = executor.InverseTransformDirection(turnOrder_WorldDirection);
             var xzSharp = new Vector3(dir.x, 0, dir.z);
             float angle = Vector3.Angle(Vector3.forward, xzSharp);
-            // Divided by 1, so GetRotateY returns raw signed degrees from 0 to 180. BumperMovent
+            // Unlike X and Z, GetRotateY returns raw signed degrees from 0 to 180. BumperMovent
             // adds these directly, so a target 90° to the right gives 90.
-            return Mathf.Sign(dir.x) * angle / 1;
+            return Mathf.Sign(dir.x) * angle;
         }
         return 0;
     }

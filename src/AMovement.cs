@@ -119,10 +119,9 @@ public abstract class AMovement : MonoBehaviour {
     public Vector3 MaxLocalVelocity {
         get {
             var localOrder = MoveOrder;
-            var v = new Vector3(localOrder.x > 0f ? maxVelocity.xUp : localOrder.x < 0f ? -maxVelocity.xDown : 0f,
-                                 localOrder.y > 0f ? maxVelocity.yUp : localOrder.y < 0f ? -maxVelocity.yDown : 0f,
-                                 localOrder.z > 0f ? maxVelocity.zUp : localOrder.z < 0f ? -maxVelocity.zDown : 0f);
-            return v;
+            return new Vector3(localOrder.x > 0f ? maxVelocity.xUp : localOrder.x < 0f ? -maxVelocity.xDown : 0f,
+                               localOrder.y > 0f ? maxVelocity.yUp : localOrder.y < 0f ? -maxVelocity.yDown : 0f,
+                               localOrder.z > 0f ? maxVelocity.zUp : localOrder.z < 0f ? -maxVelocity.zDown : 0f);
         }
     }
 

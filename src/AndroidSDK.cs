@@ -501,10 +501,8 @@ public class AndroidSDK : MonoBehaviour {
 		// The whole absolute difference in the unit asked, truncated. For example, a 1 hour 30
 		// minute gap gives 90 for minutes and 1 for hours. Argument order does not matter because
 		// Duration drops the sign.
-		DateTime starTime = starttime;
-		DateTime endTime = endtime;
-		TimeSpan span1 = new TimeSpan (starTime.Ticks);
-		TimeSpan span2 = new TimeSpan (endTime.Ticks);
+		TimeSpan span1 = new TimeSpan (starttime.Ticks);
+		TimeSpan span2 = new TimeSpan (endtime.Ticks);
 		TimeSpan span3 = span1.Subtract (span2).Duration();
 		switch(time){
 		case AndroidSDK._time.days:
@@ -819,9 +817,8 @@ public class AndroidSDK : MonoBehaviour {
 	/// </summary>
 	public bool JudgeTimeRange() {
 		int nowTime = System.DateTime.Now.Hour;
-		string hourTimeRange = AndroidSDK.TIME_RANGE;
 		try {
-			string[] ranges = hourTimeRange.Split ('|');
+			string[] ranges = TIME_RANGE.Split ('|');
 			for (int i = 0; i < ranges.Length; i++) {
 				string[] pair = ranges [i].Split ('-');
 				if (nowTime - int.Parse (pair [0]) >= 0 && nowTime - int.Parse (pair [1]) <= 0)

@@ -11,8 +11,7 @@ public class BumperMovent : AMovement {
             }
             // The controller's Y value is added as degrees on each step. For example, an order of
             // 30 turns the car 30° in one call.
-            Vector3 angle = Vector3.up * controller.GetRotateY(transform);
-            return angle;
+            return Vector3.up * controller.GetRotateY(transform);
         }
     }
 
@@ -26,8 +25,7 @@ public class BumperMovent : AMovement {
     }
 
     internal override Vector3 GetTurnAccelerate() {
-        var order = Vector3.zero;
-        return order;
+        return Vector3.zero;
     }
 
     internal override void Init() {
