@@ -524,12 +524,12 @@ public class AndroidSDK : MonoBehaviour {
 			int time = TDOA (Convert.ToDateTime (FirstStartTime), System.DateTime.Now, _time.minutes);
 			int intTIME_INTERVAL;
 			// Unparsable remote values fall back to 30 minutes and 3 prompts.
-			int shengGe =int.TryParse (TIME_INTERVAL, out intTIME_INTERVAL) ? intTIME_INTERVAL : 30;    //评价间隔（分钟）
-			int incisal = int.TryParse (RateNumber, out intTIME_INTERVAL) ? intTIME_INTERVAL : 3;        //请求总次数设定
+			int intervalMinutes =int.TryParse (TIME_INTERVAL, out intTIME_INTERVAL) ? intTIME_INTERVAL : 30;    //评价间隔（分钟）
+			int maxRateCount = int.TryParse (RateNumber, out intTIME_INTERVAL) ? intTIME_INTERVAL : 3;        //请求总次数设定
 			// rateCountOnDay exists only in memory, so the limit of RateNumber prompts starts
 			// again from zero each time the process starts. Once IsRated is true, no prompt is
 			// allowed.
-			if (time != -1 && rateCountOnDay < incisal && time >= shengGe) {
+			if (time != -1 && rateCountOnDay < maxRateCount && time >= intervalMinutes) {
 				rateCountOnDay++;
 				return true;
 			}
@@ -804,10 +804,10 @@ public class AndroidSDK : MonoBehaviour {
 	public string ShowTime() {
 		// The value is in seconds. For example, 125 is shown as "02:05".
 		int min=timing / 60;
-		int stc=timing % 60;
+		int sec=timing % 60;
 		string mins = min >= 10 ? min.ToString() : "0"+min;
-		string stcs = stc >= 10 ? stc.ToString() : "0"+stc;
-		return mins+":"+stcs;
+		string secs = sec >= 10 ? sec.ToString() : "0"+sec;
+		return mins+":"+secs;
 	}
 
 	/// <summary>
