@@ -190,7 +190,7 @@ public class GameDefine {
     public class ARankRange {
         /// <summary>
         /// From and To are inclusive, and each tier starts one past the previous tier's To, so the
-        /// table covers 0 to 2000 with no gap. For example, 白银4 starts at 55+23+1 = 79, right after
+        /// table covers 0 to 2000 with no gap. For example, 白银4 starts at 79, right after
         /// 白银5 ends at 78.
         /// </summary>
         public string rankTitle;
@@ -257,35 +257,35 @@ public class GameDefine {
     /// </summary>
     public static List<ABigRankRange> RankList = new List<ABigRankRange>
     {
-        new ABigRankRange("Rank/DuanWei_02",new ARankRange("青铜5" ,0+0,8+0,16516),
-        new ARankRange("青铜4" ,8+1,17,14315),
+        new ABigRankRange("Rank/DuanWei_02",new ARankRange("青铜5" ,0,8,16516),
+        new ARankRange("青铜4" ,9,17,14315),
         new ARankRange("青铜3" ,18,27,12456),
-        new ARankRange("青铜2" ,27+1,39,11546),
-        new ARankRange("青铜1" ,40,40+15,10686)),
+        new ARankRange("青铜2" ,28,39,11546),
+        new ARankRange("青铜1" ,40,55,10686)),
 
-         new ABigRankRange("Rank/DuanWei_01",new ARankRange("白银5" ,56,78+0,9561),
-        new ARankRange("白银4" ,55+23+1,7+95,8615),
-        new ARankRange("白银3" ,78+24+1,5+1+121,7656),
-        new ARankRange("白银2" ,128,5+150,6434),
-        new ARankRange("白银1" ,127+28+1,190,5767)),
+         new ABigRankRange("Rank/DuanWei_01",new ARankRange("白银5" ,56,78,9561),
+        new ARankRange("白银4" ,79,102,8615),
+        new ARankRange("白银3" ,103,127,7656),
+        new ARankRange("白银2" ,128,155,6434),
+        new ARankRange("白银1" ,156,190,5767)),
 
         new ABigRankRange("Rank/DuanWei_04",new ARankRange("黄金5" ,191,234,3564),
-        new ARankRange("黄金4" ,190+44+1,286,2145),
+        new ARankRange("黄金4" ,235,286,2145),
         new ARankRange("黄金3" ,287,363,1867),
         new ARankRange("黄金2" ,364,453,1567),
         new ARankRange("黄金1" ,454,553,1345)),
 
-        new ABigRankRange("Rank/DuanWei_03",new ARankRange("铂金5" ,453+99+2,673,1032),
+        new ABigRankRange("Rank/DuanWei_03",new ARankRange("铂金5" ,554,673,1032),
         new ARankRange("铂金4" ,674,803,973),
-        new ARankRange("铂金3" ,673+129+2,943,873),
+        new ARankRange("铂金3" ,804,943,873),
         new ARankRange("铂金2" ,944,1088,645),
-        new ARankRange("铂金1" ,943+145+1,1234,532)),
+        new ARankRange("铂金1" ,1089,1234,532)),
 
-        new ABigRankRange("Rank/DuanWei_05",new ARankRange("钻石5" ,1088+145+2,1382,456),
+        new ABigRankRange("Rank/DuanWei_05",new ARankRange("钻石5" ,1235,1382,456),
         new ARankRange("钻石4" ,1383,1532,323),
-        new ARankRange("钻石3" ,1382+150+1,1685,311),
-        new ARankRange("钻石2" ,1531+153+2,1840,245),
-        new ARankRange("钻石1" ,1684+155+2,2000,135)),
+        new ARankRange("钻石3" ,1533,1685,311),
+        new ARankRange("钻石2" ,1686,1840,245),
+        new ARankRange("钻石1" ,1841,2000,135)),
     };
 
     public static string[] EUFlagNamePaths = new string[] { "australia", "canada", "france", "india", "italy", "switzeland", "united_kingdom", "united_states" };
